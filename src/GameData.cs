@@ -62,51 +62,10 @@ public static class GameData
 
 #region Enums
 
-public enum BallThrowingDirection
-{
-	RightTop,
-	RightCenter,
-	RightBottum,
-
-	LeftTop,
-    LeftCenter,
-	LeftBottum,
-
-    CenterTop,
-    CenterCenter,
-	CenterBottum
-}
-
-public enum BallAction
-{
-	HitStick,
-	HitPlayer,
-    Miss
-}
-
 public enum PlayerHandSide
 {
 	LeftHand,
 	RightHand
-}
-
-public enum SessionScore
-{
-	Miss = 0,
-	Three = 3,
-	Two = 2,
-	Four = 4,
-	Six = 6,
-	Out = -6
-}
-
-public enum GameState
-{
-	MainMenu,
-    ReadyToStart,
-	GameScene,
-	StatScene,
-    EndGame
 }
 
 #endregion

@@ -22,12 +22,6 @@ public enum PlayerAnimationState
     HitBallPlayer
 }
 
-public enum PlayerHandSide
-{
-    LeftHand,
-    RightHand
-}
-
 public enum GamePlayState
 {
     Reloading,
@@ -330,7 +324,7 @@ public sealed class PlayerControl : MonoBehaviour
 
     private void SelectPosition()
     {
-        if(GameControl.control.session.playerSide == GameTypePlayer.Left)
+        if(GameControl.control.session.playerSide == PlayerHandSide.LeftHand)
             data.SelectPlayerSide(PlayerHandSide.LeftHand, leftPosition);
         else
             data.SelectPlayerSide(PlayerHandSide.RightHand, rightPosition);
@@ -408,7 +402,7 @@ public sealed class PlayerData : ObjectData
     /// </summary>
     public PlayerHandSide GetHitSideByDirection(BallThrowingDirection direction)
     {
-        if (GameControl.control.session.playerSide == GameTypePlayer.Left)
+        if (GameControl.control.session.playerSide == PlayerHandSide.LeftHand)
         {
             if (direction == BallThrowingDirection.CenterBottum ||
                direction == BallThrowingDirection.CenterCenter ||

@@ -38,10 +38,12 @@ public enum GameState
     ChoosePlayer,
 
     MainMenu,
+    ReadyToStart,
     /// <summary>
     /// Entering this state places the player and starts the first ball after one second.
     /// </summary>
     GameScene,
+    StatScene,
     /// <summary>
     /// Set when no balls are left at reload, or 0.75 s after a ball's score is Out.
     /// </summary>
@@ -51,7 +53,8 @@ public enum GameState
 public enum GameButtonState
 {
     ContinueGame,
-    StartPlay
+    StartPlay,
+    Pause
 }
 
 /// <summary>
