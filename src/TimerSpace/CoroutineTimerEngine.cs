@@ -51,9 +51,9 @@ namespace TimerSpace
 
 		internal void StopCurrentCoroutine(ProcessTimer timer)
 		{
-			if (timer.numerator != null)
+			if (timer.cast != null)
 			{
-				StopCoroutine(timer.numerator);
+				StopCoroutine(timer.cast);
 			}
 		}
 
