@@ -58,6 +58,7 @@ public sealed class GameSession
 		if (playerBalls <= 0)
 		{
 			playerBalls = 6;
+			overs++;
 		}
 	}
 }

@@ -55,6 +55,14 @@ public class ScoreRegistor : MonoBehaviour
 
 	public void AnimateScore(SessionScore score)
 	{
+		SpriteRenderer sprite;
+		if (spriteScores.TryGetValue(score, out sprite))
+		{
+			// The fade leaves the color's alpha at 0
+			sprite.enabled = true;
+			sprite.color = Color.white;
+			StartCoroutine(AnimateSpriteCoroutine(sprite));
+		}
 	}
 
 
