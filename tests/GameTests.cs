@@ -282,10 +282,11 @@ public class GameTests
 	public void Timers()
 	{
 		int once = 0, times = 0, untilStopped = 0, disposed = 0;
-		ProcessTimer.StartNewTimer(0.5f, timer => once++);
+		var single = ProcessTimer.StartNewTimer(0.5f, timer => once++);
 		ProcessTimer.StartNewTimer(0.2f, 3, timer => times++);
 		var endless = ProcessTimer.StartNewTimer(0.2f, true, timer => untilStopped++);
-		ProcessTimer.StartNewTimer(0.3f, timer => disposed++).Dispose();
+		var dispose = ProcessTimer.StartNewTimer(0.3f, timer => disposed++);
+		dispose.Dispose();
 
 		Engine.Run(0.44f);
 		Assert.Equal(0, once);
@@ -299,6 +300,15 @@ public class GameTests
 		Assert.Equal(3, times);
 		Assert.Equal(2, untilStopped);
 		Assert.Equal(0, disposed);
+
+		// A finished, a disposed and a stopped timer start again
+		Assert.True(single.start());
+		Assert.True(dispose.start());
+		Assert.True(endless.start());
+		Engine.Run(0.55f);
+		Assert.Equal(2, once);
+		Assert.Equal(1, disposed);
+		Assert.Equal(4, untilStopped);
 	}
 
 	[Theory]

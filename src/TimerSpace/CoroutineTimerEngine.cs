@@ -119,6 +119,7 @@ namespace TimerSpace
 		{
 			if (coroutineNumerator == null && !onProcess)
 			{
+				breakAfterDone = false;
 				ProcessCoroutine.control.StartCurrentCoroutine(this);
 				return true;
 			}
@@ -134,6 +135,7 @@ namespace TimerSpace
 			{
 				ProcessCoroutine.control.StopCurrentCoroutine(this);
 				coroutineNumerator = null;
+				onProcess = false;
 				return true;
 			}
 			else
