@@ -29,6 +29,11 @@ public sealed class GameControl : MonoBehaviour
 		GameData.OnGameStateEvent += OnGameStateEvent;
 	}
 
+	void OnDestroy()
+	{
+		GameData.OnGameStateEvent -= OnGameStateEvent;
+	}
+
 	#endregion
 
 	public GameSession session { get; private set; }

@@ -87,6 +87,11 @@ public sealed class PlayerControl : MonoBehaviour
             rightPosition = obj.transform.position.x;
     }
 
+    private void OnDestroy()
+    {
+        GameData.OnGameStateEvent -= OnGameStateEvent;
+    }
+
     private void Update()
     {
         if (GameData.GameProcess.isPlaying)

@@ -23,6 +23,11 @@ public class StatControl : MonoBehaviour
 		GameData.OnGameStateEvent += OnGameStateEvent;
 	}
 
+	void OnDestroy()
+	{
+		GameData.OnGameStateEvent -= OnGameStateEvent;
+	}
+
 	#endregion
 
 	IEnumerator Start()

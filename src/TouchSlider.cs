@@ -34,6 +34,11 @@ public sealed class TouchSlider : MonoBehaviour
         }
         GameData.OnGameStateEvent += OnGameStateEvent;
     }
+
+    private void OnDestroy()
+    {
+        GameData.OnGameStateEvent -= OnGameStateEvent;
+    }
     
     private void Update()
     {

@@ -66,10 +66,17 @@ public class GameTests
 	}
 
 	[Theory]
-	[InlineData(PlayerHandSide.RightHand, "StartPlay", 1)]
-	[InlineData(PlayerHandSide.LeftHand, "SlideGameScene", -1)]
-	public void StartAGame(PlayerHandSide side, string entry, float scaleX)
+	[InlineData(PlayerHandSide.RightHand, "StartPlay", 1, false)]
+	[InlineData(PlayerHandSide.LeftHand, "SlideGameScene", -1, true)]
+	public void StartAGame(PlayerHandSide side, string entry, float scaleX, bool reloaded)
 	{
+		// After a scene reload, nothing of the destroyed scene answers state changes
+		if (reloaded)
+		{
+			Scene.Build(side);
+			Engine.Clear();
+			GameData.gameState = GameState.EndGame;
+		}
 		Start(side, entry);
 		Assert.Equal(GameState.GameScene, GameData.gameState);
 		Assert.Equal(side, session.playerSide);
@@ -79,7 +86,7 @@ public class GameTests
 
 		Scene.Do("wait 1");
 		Assert.Equal("IdleBallAnim", ball.animator.stateName);
-		Assert.True(GameObject.Find("Point" + ball.ballDirection).GetComponent<SpriteRenderer>().enabled);
+		Assert.Equal(ball.ballDirection, Assert.Single(GameData.BallTrhrowingDirections, direction => GameObject.Find("Point" + direction).GetComponent<SpriteRenderer>().enabled));
 		Assert.Contains("hint " + hinted, Scene.Screen());
 		Assert.Equal(0, session.currentRR);
 
