@@ -74,7 +74,8 @@ public class StatControl : MonoBehaviour
 			gameNumber = 0;
             foreach (var item in statGameRuns)
             {
-                item.SetActive(false);
+                if (item)
+                    item.SetActive(false);
             }
 		}
 	}

@@ -39,6 +39,7 @@ public sealed class ThrowPoint : MonoBehaviour
         if (GameData.GameProcess.isPlaying == false)
             return;
 
+        StopAllCoroutines();
         StartCoroutine(AnimateAlphaCoroutin());
     }
 
