@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using TimerSpace;
 using UnityEngine;
 using Xunit;
@@ -17,7 +16,6 @@ public class GameTests
 	public GameTests()
 	{
 		Engine.Clear();
-		typeof(GameData).GetField("OnGameStateEvent", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		GameData.gameState = GameState.EndGame;
 		Time.timeScale = 1;
 		UnityEngine.Random.InitState(3);
