@@ -232,8 +232,7 @@ public sealed class PlayerControl : MonoBehaviour
 
         // The float overload of Random.Range includes both ends, so each throw adds 1.4 to 5.5 to
         // currentRR.
-        float RR = UnityEngine.Random.Range(1.4f, 5.5f);
-        GameControl.control.session.currentRR += RR;
+        GameControl.control.session.currentRR += UnityEngine.Random.Range(1.4f, 5.5f);
     }
 
     private void HitBackState()

@@ -100,7 +100,7 @@ namespace TimerSpace
 
 		public static ProcessTimer StartNewTimer(float timeSec, int repeatTimes, Action<ProcessTimer> function)
 		{
-			return StartNewTimer(timeSec, repeatTimes > 0 ? true : false, repeatTimes, function);
+			return StartNewTimer(timeSec, repeatTimes > 0, repeatTimes, function);
 		}
 
 		private static ProcessTimer StartNewTimer(float timeSec, bool repeat, int repeatTimes, Action<ProcessTimer> function)
